@@ -128,9 +128,7 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
-                MethodBase at = e.TargetSite;
-                Output(e.GetType().Name + ": " + e.Message + (at == null ? "" : " (at " + at.DeclaringType?.Name + "." + at.Name + ")"));
+                Debug.LogException(e);
             }
         }
 
@@ -221,6 +219,13 @@ namespace UnityEngine
         public static void Log(object message) => Engine.Output(message?.ToString());
         public static void LogWarning(object message) => Engine.Output("Warning: " + message);
         public static void LogError(object message) => Engine.Output("Error: " + message);
+
+        public static void LogException(Exception e)
+        {
+            while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            MethodBase at = e.TargetSite;
+            Engine.Output(e.GetType().Name + ": " + e.Message + (at == null ? "" : " (at " + at.DeclaringType?.Name + "." + at.Name + ")"));
+        }
     }
 
     public static class Application
