@@ -230,9 +230,10 @@ public class Player
         Engine.SceneObjects.OrderBy(g => !g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType)
         ?? throw new PlayerError("No " + type.Name + " in the scene");
 
-    /// <summary>Text to a parameter's type; a delegate is named as CLASS.METHOD.</summary>
+    /// <summary>Text to a parameter's type; a delegate is named as CLASS.METHOD; null is null.</summary>
     static object Convert(string text, Type type)
     {
+        if (text == "null" && !type.IsValueType) return null;
         if (typeof(Delegate).IsAssignableFrom(type))
         {
             int dot = text.LastIndexOf('.');

@@ -14,6 +14,7 @@ public static partial class Scenes
 
     public static void AddAll()
     {
+        AddPrefabs();
         SceneManager.AddToBuild("Splash", Splash);
         SceneManager.AddToBuild("BlankScene", () => Add<AsyncMenu>(Obj("AsyncMenu")));
         SceneManager.AddToBuild("Menu", Menu);
@@ -141,9 +142,78 @@ public static partial class Scenes
         Home(canvas);
     }
 
+    /// <summary>The MessageBox prefab that Resources.Load("MessageBox") returns.</summary>
+    public static void AddPrefabs()
+    {
+        GameObject box = Ui("MessageBox", null, true, typeof(Canvas), typeof(MessageBox));
+        Txt("Title", box, "Title");
+        Txt("Body", box, "Body");
+        Btn("OKButton", box, (box.GetComponent<MessageBox>(), "MessageBoxButton"));
+        Resources.Register("MessageBox", box);
+    }
+
     static void Contact()
     {
-        Home(Ui("Canvas", null, true, typeof(Canvas)));
+        GameObject canvas = Ui("Canvas", null, true, typeof(Canvas));
+        EasyContactForm form = Add<EasyContactForm>(Obj("ContactForm"));
+        GameObject email = Ui("EmailCanvas", canvas, false, typeof(Canvas));
+        FormItem Field(string name, string label, FormItem.SpecialValidation type, bool required = true)
+        {
+            var item = new FormItem(Ui(name, email, true, typeof(Image), typeof(InputField)), required) { IsRequired = required, FieldType = type };
+            item.FieldDescription = Txt(name + "Label", email, label);
+            item.FieldDescription.color = new Color(0.2f, 0.2f, 0.2f);
+            return item;
+        }
+        FormItem Box(string name) => new FormItem(Ui(name, email, true, typeof(Image), typeof(Toggle)), true)
+            { IsRequired = true, FieldType = FormItem.SpecialValidation.BoxChecked };
+        form.FormFields = new[]
+        {
+            Field("NameField", "Name", FormItem.SpecialValidation.Name),
+            Field("AddressField", "Street and number", FormItem.SpecialValidation.Address),
+            Field("ZipField", "ZIP", FormItem.SpecialValidation.ZIP),
+            Field("CityField", "City", FormItem.SpecialValidation.City),
+            Field("PhoneField", "Phone", FormItem.SpecialValidation.Phone),
+            Field("EmailField", "E-mail", FormItem.SpecialValidation.eMail),
+            Field("MessageField", "Message", FormItem.SpecialValidation.Message),
+            Field("CompanyField", "Company", FormItem.SpecialValidation.NoSpecialValidation),
+            Field("WebsiteField", "Website", FormItem.SpecialValidation.Website, false),
+            Box("PrivacyToggle"),
+        };
+        form.CountryDropdown = Add<Dropdown>(Ui("CountryDropdown", email, true, typeof(Image)));
+        form.CountryDropdown.captionText = Txt("Caption", form.CountryDropdown.gameObject, "Select your country");
+        form.CountryDropdown.options.Add(new Dropdown.OptionData("Select your country"));
+        form.SubmitButton = Btn("SubmitButton", email, (form, "SubmitContactForm"));
+        Btn("ResetButton", email, (form, "ResetContactForm"));
+        form.MessageSentScreen = Txt("MessageSentScreen", canvas, "Thank you! Your message was sent.", false).gameObject;
+        form.ErrorScreen = Txt("ErrorScreen", canvas, "Sorry, your message could not be sent.", false).gameObject;
+        form.SendMail = true;
+        form.SMTP_Server = "localhost";
+        form.SMTP_Port = 2525;
+        form.SMTP_UseSSL = false;
+
+        ContactUIButtons contact = Add<ContactUIButtons>(Obj("ContactUIButtons"));
+        contact.canvas = email;
+        contact.numbers = Ui("NumbersPanel", canvas, false, typeof(Image));
+        Btn("EmailButton", canvas, (contact, "ShowEmail"));
+        Btn("CloseEmailButton", email, (contact, "HideEmail"));
+        Btn("NumbersButton", canvas, (contact, "ShowNumbers"));
+        Btn("CloseNumbersButton", contact.numbers, (contact, "HideNumbers"));
+        foreach (string office in new[] { "HQ", "Tech", "Total", "garreMex", "Cambridge", "AAC", "Sysara" })
+            Btn("Call" + office + "Button", contact.numbers, (contact, "call_" + office));
+
+        CountryList offices = Add<CountryList>(Obj("CountryList"));
+        offices.m_PopupPanel = Ui("CountryPopup", canvas, false, typeof(Image));
+        Btn("ShowCountriesButton", canvas, (offices, "showCountryList"));
+        Btn("HideCountriesButton", offices.m_PopupPanel, (offices, "hideCountryList"));
+
+        BrowserOpener browser = Add<BrowserOpener>(Obj("BrowserOpener"));
+        browser.pageToOpen = "https://www.raltezo.example/contact";
+        browser.pageTitle = "Raltezo";
+        Btn("OpenBrowserButton", canvas, (browser, "OnButtonClicked"));
+        Btn("ClearCacheButton", canvas, (browser, "OnClearCacheClicked"));
+        Obj("InAppBrowserBridge", null, true, typeof(InAppBrowserBridge), typeof(JSExecute));
+        Obj("NativeEditBoxGlobalListener", null, true, typeof(NativeEditBoxGlobalListener));
+        Home(canvas);
     }
 
     static void ARScene()

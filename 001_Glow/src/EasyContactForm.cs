@@ -680,15 +680,14 @@ public class EasyContactForm : MonoBehaviour
         mail.ReplyTo = new MailAddress(fromMail); 
         mail.To.Add(ReceivingEmailAdress);
         mail.Subject = MailSubject ;
-        // The body order is fixed here, independent of the order of FormFields. The country line
-        // ends with no newline, so the phone entry follows on the same line. Untyped fields come
-        // last, after a blank line.
+        // The body order is fixed here, independent of the order of FormFields. Untyped fields
+        // come last, after a blank line.
         mail.Body = "Contact Form: \n" +
             GetValuesByFieldType(FormItem.SpecialValidation.Name) +
             GetValuesByFieldType(FormItem.SpecialValidation.Address) +
             GetValuesByFieldType(FormItem.SpecialValidation.ZIP) +
             GetValuesByFieldType(FormItem.SpecialValidation.City) +
-            ((CountryDropdown == null || CountryDropdown.value == 0)?string.Empty : "Country: " + CountryDropdown.captionText.text ) +   
+            ((CountryDropdown == null || CountryDropdown.value == 0)?string.Empty : "Country: " + CountryDropdown.captionText.text + "\n") +   
             GetValuesByFieldType(FormItem.SpecialValidation.Phone) + 
             GetValuesByFieldType(FormItem.SpecialValidation.eMail) +
             GetValuesByFieldType(FormItem.SpecialValidation.Message) +
