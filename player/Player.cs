@@ -112,13 +112,13 @@ public class Player
         for (int i = 0; i < count; i++) Engine.RunFrame();
     }
 
-    /// <summary>Finger down at x,y, moved by dx,dy, lifted: three frames.</summary>
+    /// <summary>Finger down at x,y, moved by dx,dy, lifted as it moves (a flick): three frames.</summary>
     static void Swipe(float x, float y, float dx, float dy)
     {
         float dt = Time.deltaTime;
         Engine.RunFrame(new Touch { position = new Vector2(x, y), phase = TouchPhase.Began, deltaTime = dt });
         Engine.RunFrame(new Touch { position = new Vector2(x + dx, y + dy), deltaPosition = new Vector2(dx, dy), phase = TouchPhase.Moved, deltaTime = dt });
-        Engine.RunFrame(new Touch { position = new Vector2(x + dx, y + dy), phase = TouchPhase.Ended, deltaTime = dt });
+        Engine.RunFrame(new Touch { position = new Vector2(x + dx, y + dy), deltaPosition = new Vector2(dx, dy), phase = TouchPhase.Ended, deltaTime = dt });
     }
 
     /// <summary>
@@ -182,7 +182,7 @@ public class Player
             case Renderer r: return "Renderer" + (r.enabled ? "" : " (disabled)") + " [" + string.Join(", ", r.sharedMaterials.Select(m => m ? m.name + " " + m.color + (m.mainTexture ? " " + m.mainTexture.name : "") : "none")) + "]";
             case Collider col: return "Collider" + (col.enabled ? "" : " (disabled)");
             case Light light: return "Light " + light.intensity.ToString(CultureInfo.InvariantCulture);
-            case Animator a: return "Animator " + a.current.name + off;
+            case Animator a: return "Animator " + a.current.name + (a.next == null ? "" : ", next " + a.next.Value.name) + off;
             case AudioSource audio: return "AudioSource " + (audio.isPlaying ? "playing" : "stopped");
             case VideoPlayer v: return "VideoPlayer " + (v.isPlaying ? "playing" : "stopped") + " time " + v.time.ToString("F2", CultureInfo.InvariantCulture) + " frame " + v.frame;
             case TrackableBehaviour tb: return "ImageTarget " + tb.CurrentStatus;

@@ -215,9 +215,4 @@ public static partial class Scenes
         Obj("NativeEditBoxGlobalListener", null, true, typeof(NativeEditBoxGlobalListener));
         Home(canvas);
     }
-
-    static void ARScene()
-    {
-        Home(Ui("Canvas", null, true, typeof(Canvas)));
-    }
 }

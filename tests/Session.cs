@@ -15,8 +15,29 @@ public class Session
 
     public Session(string loader = null)
     {
+        FreshApp();
         Player = new Player(Lines.Add);
         if (loader != null) Run("call SceneManager.LoadScene " + loader, "frames 2");
+    }
+
+    /// <summary>Static fields start over, as in a new run of the app.</summary>
+    static void FreshApp()
+    {
+        createObjectList.listA.Clear();
+        createObjectList.listB.Clear();
+        createObjectList.listC.Clear();
+        createObjectList.listD.Clear();
+        createObjectList.listE.Clear();
+        foreach (var list in new[] { DefaultTrackableEventHandler.iconList, DefaultTrackableEventHandler.locationList, TrackablePlane.iconList, TrackablePlane.locationList })
+            list.Clear();
+        DefaultTrackableEventHandler.indexIcon = DefaultTrackableEventHandler.indexLocation = TrackablePlane.indexIcon = TrackablePlane.indexLocation = 0;
+        DefaultTrackableEventHandler.canRotate = TrackablePlane.canRotate = true;
+        Flip_90.m_Fliped = false;
+        changeToGreen.greenColourChanged = changeToOrange.orangeColourChanged = changeToYellow.yellowColourChanged = false;
+        ChangeToMixColourOrangeGreen.orangeAndGreenColourChanged = false;
+        changeToGreen.indexGreen = changeToOrange.indexOrange = changeToYellow.indexYellow = ChangeToMixColourOrangeGreen.indexMixed = 0;
+        ButtonManager.buttonTag = null;
+        Application.targetFrameRate = -1;
     }
 
     public Session Run(params string[] commands)

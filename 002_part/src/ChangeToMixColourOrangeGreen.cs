@@ -18,9 +18,8 @@ public class ChangeToMixColourOrangeGreen : MonoBehaviour
 		{
 			if(obj.tag == ButtonManager.buttonTag)
 			{
-				// Called on this script's own object rather than on obj, so it recolours this
-				// object's renderers once for each matching obj.
-				Renderer[] rs = GetComponentsInChildren<Renderer>();
+				//Store all renderers in the children of the selected object 
+				Renderer[] rs = obj.GetComponentsInChildren<Renderer>();
 				foreach (Renderer r in rs)
 				{
 					// Copy all the current material 

@@ -2,9 +2,8 @@
  * Registers six icons and sixteen slot objects in the shared static lists of
  * DefaultTrackableEventHandler when the scene starts. On every 2D collision it snaps the current
  * icon onto the current slot and steps both shared indices backwards, wrapping from 0 to the last
- * icon and the last slot. The placement reads iconListRev and locationListRev, not the lists that
- * Start appends to. The indices are static, so every script that uses that class moves the same
- * counters.
+ * icon and the last slot. The indices are static, so every script that uses that class moves the
+ * same counters.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -80,8 +79,8 @@ public class CollisiomReversedScript : MonoBehaviour
 
         // Only position and localRotation are copied; the icon's parent and scale stay as they
         // were.
-        DefaultTrackableEventHandler.iconListRev[DefaultTrackableEventHandler.indexIcon].transform.position = DefaultTrackableEventHandler.locationListRev[DefaultTrackableEventHandler.indexLocation].transform.position;
-        DefaultTrackableEventHandler.iconListRev[DefaultTrackableEventHandler.indexIcon].transform.localRotation =  DefaultTrackableEventHandler.locationListRev[DefaultTrackableEventHandler.indexLocation].transform.localRotation;
+        DefaultTrackableEventHandler.iconList[DefaultTrackableEventHandler.indexIcon].transform.position = DefaultTrackableEventHandler.locationList[DefaultTrackableEventHandler.indexLocation].transform.position;
+        DefaultTrackableEventHandler.iconList[DefaultTrackableEventHandler.indexIcon].transform.localRotation =  DefaultTrackableEventHandler.locationList[DefaultTrackableEventHandler.indexLocation].transform.localRotation;
 
         // Counts down and wraps: indexIcon 2 becomes 1, and 0 becomes 5, the last index of a
         // six-entry list.

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Every frame, checks the icon's position against fixed thresholds and tries to offset it by 120
-/// on x and y.
+/// Every frame, checks the icon's position against fixed thresholds and offsets it by 120 on x and
+/// y.
 /// </summary>
 public class NagateIcons : MonoBehaviour
 { 
@@ -23,9 +23,7 @@ public class NagateIcons : MonoBehaviour
                 tmp.y = iconObject.transform.position.y - 120; // Same as above
                 tmp.z = 0f;
 
-                // position returns a copy of the vector, so calling Set on it does not move the
-                // transform.
-                iconObject.transform.position.Set(tmp.x, tmp.y, tmp.z);
+                iconObject.transform.position = tmp;
             }
         }
     }

@@ -136,12 +136,14 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A trigger moves the animator straight to the state the scene gave for it; layer 0 only.
+    /// A trigger moves the animator to the state the scene gave for it on its next update, which
+    /// runs each frame while its object is active; layer 0 only.
     /// </summary>
     public class Animator : Behaviour
     {
         readonly Dictionary<int, AnimatorStateInfo> states = new Dictionary<int, AnimatorStateInfo>();
         internal AnimatorStateInfo current = new AnimatorStateInfo { name = "Entry", tag = "" };
+        internal AnimatorStateInfo? next;
 
         /// <summary>Stable hash of a name, as triggers are looked up by.</summary>
         public static int StringToHash(string name)
@@ -161,10 +163,17 @@ namespace UnityEngine
         /// <summary>An unknown trigger changes nothing.</summary>
         public void SetTrigger(int id)
         {
-            if (states.TryGetValue(id, out AnimatorStateInfo next)) current = next;
+            if (states.TryGetValue(id, out AnimatorStateInfo state)) next = state;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => current;
+
+        internal override void Tick()
+        {
+            if (next == null || !enabled) return;
+            current = next.Value;
+            next = null;
+        }
     }
 
     public class AudioClip : Object
