@@ -47,19 +47,7 @@ public static partial class Scenes
         car.gameObjLayer_4 = Obj("Car_Wheels", car.gameObjLayer_1);
         car.subLayer_1 = Obj("Car_Sensor", car.model, false);
         Obj("CarShell", car.gameObjLayer_1, true, typeof(MeshRenderer)).GetComponent<Renderer>().sharedMaterial = Mat("CarPaint", Color.white);
-        car.UIWheel = Ui("Car_UIWheel", canvas);
-        car.Wheel = At(Ui("Car_Wheel", car.UIWheel, true, typeof(Image)), WheelAt.x, WheelAt.y, 100, 100);
-        car.RefreshButton = At(Btn("Car_Refresh", canvas), RefreshAt.x, RefreshAt.y, 100, 100);
-        car.FlipButton_Up = Btn("Car_FlipUp", canvas);
-        car.FlipButton_Down = Btn("Car_FlipDown", canvas);
-        Products(car, "Car", carTarget);
-        car.m_Main_Lights = mainLight;
-        car.m_Object_Lights = objectLights;
-        car.videoPlayer = Tv(car.image = Screen("Car", carTarget));
-        Flip_90 carFlip = Add<Flip_90>(Obj("CarFlip"));
-        carFlip.m_Animator = car.Flip_Animtion;
-        carFlip.button_Up = Wire(car.FlipButton_Up, (carFlip, "MoveObjectUp"));
-        carFlip.button_Down = Wire(car.FlipButton_Down, (carFlip, "MoveObjectDown"));
+        HandlerUi(car, "Car", carTarget, canvas, mainLight, objectLights);
 
         // The plane: TrackablePlane, configured by ButtonManager and the colour scripts.
         GameObject planeTarget = Target("PlaneTarget", "Plane");
@@ -92,20 +80,8 @@ public static partial class Scenes
         Part("Runner", plane.model, "Consumer", Mat("RunnerPaint", new Color(1, 0, 0), "RunnerTex"));
         Part("Neon", plane.model, "Neon", Mat("NeonLight", new Color(0, 1, 1)));
         GameObject sensors = Obj("Sensors", plane.model, false);
-        plane.UIWheel = Ui("Plane_UIWheel", canvas);
-        plane.Wheel = At(Ui("Plane_Wheel", plane.UIWheel, true, typeof(Image)), WheelAt.x, WheelAt.y, 100, 100);
-        plane.RefreshButton = At(Btn("Plane_Refresh", canvas), RefreshAt.x, RefreshAt.y, 100, 100);
-        plane.FlipButton_Up = Btn("Plane_FlipUp", canvas);
-        plane.FlipButton_Down = Btn("Plane_FlipDown", canvas);
+        HandlerUi(plane, "Plane", planeTarget, canvas, mainLight, objectLights);
         plane.ButtonsToShow = Ui("Plane_Buttons", canvas);
-        Products(plane, "Plane", planeTarget);
-        plane.m_Main_Lights = mainLight;
-        plane.m_Object_Lights = objectLights;
-        plane.videoPlayer = Tv(plane.image = Screen("Plane", planeTarget));
-        Flip_90 planeFlip = Add<Flip_90>(Obj("PlaneFlip"));
-        planeFlip.m_Animator = plane.Flip_Animtion;
-        planeFlip.button_Up = Wire(plane.FlipButton_Up, (planeFlip, "MoveObjectUp"));
-        planeFlip.button_Down = Wire(plane.FlipButton_Down, (planeFlip, "MoveObjectDown"));
 
         ButtonManager manager = Add<ButtonManager>(Obj("ButtonManager"));
         manager.gameObjLayer_1 = body;
@@ -204,6 +180,29 @@ public static partial class Scenes
         Add<ResetCollision>(pinned).colObject = pinned;
         Add<restIconRotation>(Obj("IconRotationKeeper")).iconObject = icons[0];
         Add<NagateIcons>(Obj("IconNegator")).iconObject = icons[1];
+    }
+
+    /// <summary>
+    /// The screen UI (wheel, refresh and flip buttons with their Flip_90), products, lights and
+    /// avatar screen of a handler that has them: the car's and the plane's.
+    /// </summary>
+    static void HandlerUi(MonoBehaviour handler, string prefix, GameObject target, GameObject canvas, Light light, GameObject objectLights)
+    {
+        void Set(string field, object value) => handler.GetType().GetField(field).SetValue(handler, value);
+        GameObject uiWheel = Ui(prefix + "_UIWheel", canvas);
+        Set("UIWheel", uiWheel);
+        Set("Wheel", At(Ui(prefix + "_Wheel", uiWheel, true, typeof(Image)), WheelAt.x, WheelAt.y, 100, 100));
+        Set("RefreshButton", At(Btn(prefix + "_Refresh", canvas), RefreshAt.x, RefreshAt.y, 100, 100));
+        Flip_90 flip = Add<Flip_90>(Obj(prefix + "Flip"));
+        flip.m_Animator = (Animator)handler.GetType().GetField("Flip_Animtion").GetValue(handler);
+        Set("FlipButton_Up", flip.button_Up = Btn(prefix + "_FlipUp", canvas, (flip, "MoveObjectUp")));
+        Set("FlipButton_Down", flip.button_Down = Btn(prefix + "_FlipDown", canvas, (flip, "MoveObjectDown")));
+        Products(handler, prefix, target);
+        Set("m_Main_Lights", light);
+        Set("m_Object_Lights", objectLights);
+        GameObject screen = Screen(prefix, target);
+        Set("image", screen);
+        Set("videoPlayer", Tv(screen));
     }
 
     /// <summary>An image target: the Vuforia trackable that its handler registers with.</summary>
