@@ -15,7 +15,7 @@ namespace Vuforia
 
     public class TrackableBehaviour : MonoBehaviour
     {
-        public enum Status { NO_POSE, LIMITED, DETECTED, TRACKED, EXTENDED_TRACKED, UNKNOWN, NOT_FOUND }
+        public enum Status { NO_POSE, DETECTED, TRACKED, EXTENDED_TRACKED, UNKNOWN, NOT_FOUND }
 
         readonly List<ITrackableEventHandler> handlers = new List<ITrackableEventHandler>();
 
@@ -69,12 +69,12 @@ namespace Vuforia
 
     public class VuforiaRenderer
     {
-        public enum FpsHint { NONE, NO_VIDEOBACKGROUND, POWER_EFFICIENCY, FAST }
+        public enum FpsHint { NONE }
 
         public static VuforiaRenderer Instance { get; } = new VuforiaRenderer();
 
-        /// <summary>A phone's camera runs at 30 frames a second; without video background 60 is recommended.</summary>
-        public int GetRecommendedFps(FpsHint hint) => hint == FpsHint.NO_VIDEOBACKGROUND || hint == FpsHint.FAST ? 60 : 30;
+        /// <summary>The rate of a phone's camera video: 30 frames a second.</summary>
+        public int GetRecommendedFps(FpsHint hint) => 30;
     }
 
     public class DigitalEyewearARController
