@@ -27,77 +27,89 @@ public class Player
         Engine.RunFrame();
     }
 
-    /// <summary>Runs one command line; false once the user quits.</summary>
+    /// <summary>
+    /// Runs one command line; false once the user quits. A command's input reaches the scene in its
+    /// frame after Start has run for new behaviours and before Update, as in Unity.
+    /// </summary>
     public bool Execute(string line)
     {
         string[] word = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (word.Length == 0 || word[0].StartsWith("#")) return true;
         string rest = word.Length > 2 ? string.Join(" ", word.Skip(2)) : "";
-        try
+        Action input;
+        switch (word[0])
         {
-            switch (word[0])
-            {
-                case "quit":
-                    return false;
-                case "show":
-                    Show(word.Length > 1 ? new[] { Find(word[1]) } : Engine.SceneObjects.Where(g => g.transform.parent == null), 0);
-                    break;
-                case "tap":
-                    Tap(Find(word[1]));
-                    break;
-                case "type":
-                    Need<InputField>(word[1]).text = rest;
-                    break;
-                case "toggle":
+            case "quit":
+                return false;
+            case "show":
+                input = () => Show(word.Length > 1 ? new[] { Find(word[1]) } : Engine.SceneObjects.Where(g => g.transform.parent == null), 0);
+                break;
+            case "tap":
+                input = () => Tap(Find(word[1]));
+                break;
+            case "type":
+                input = () => Need<InputField>(word[1]).text = rest;
+                break;
+            case "toggle":
+                input = () =>
+                {
                     Toggle toggle = Need<Toggle>(word[1]);
                     toggle.isOn = !toggle.isOn;
-                    break;
-                case "pick":
-                    Need<Dropdown>(word[1]).value = int.Parse(word[2]);
-                    break;
-                case "swipe":
-                    Swipe(Number(word[1]), Number(word[2]), Number(word[3]), Number(word[4]));
-                    return true;
-                case "wait":
-                    Frames((int)Math.Round(Number(word[1]) * Engine.FramesPerSecond));
-                    return true;
-                case "frames":
-                    Frames(int.Parse(word[1]));
-                    return true;
-                case "track":
-                    Need<TrackableBehaviour>(word[1]).SetStatus(word[2] == "found" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NO_POSE);
-                    break;
-                case "cloud":
-                    Engine.SceneObjects.Select(g => g.GetComponent<CloudRecoBehaviour>()).First(c => c != null).CloudRecoEnabled = word[1] == "on";
-                    break;
-                case "collide":
-                    Find(word[1]).SendMessage("OnCollisionEnter2D", new Collision2D());
-                    break;
-                case "send":
-                    Find(word[1]).SendMessage(word[2], word.Length > 3 ? rest.Substring(word[2].Length).Trim() : null);
-                    break;
-                case "js":
-                    UnityEngine.Object.FindObjectOfType<InAppBrowserBridge>().onJSCallback.Invoke(string.Join(" ", word.Skip(1)));
-                    break;
-                case "call":
-                    Call(word[1], word.Skip(2).ToArray());
-                    break;
-                default:
-                    output("Unknown command: " + word[0]);
-                    return true;
-            }
+                };
+                break;
+            case "pick":
+                input = () => Need<Dropdown>(word[1]).value = int.Parse(word[2]);
+                break;
+            case "swipe":
+                Guard(word[0], () => Swipe(Number(word[1]), Number(word[2]), Number(word[3]), Number(word[4])));
+                return true;
+            case "wait":
+                Guard(word[0], () => Frames((int)Math.Round(Number(word[1]) * Engine.FramesPerSecond)));
+                return true;
+            case "frames":
+                Guard(word[0], () => Frames(int.Parse(word[1])));
+                return true;
+            case "track":
+                input = () => Need<TrackableBehaviour>(word[1]).SetStatus(word[2] == "found" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NO_POSE);
+                break;
+            case "cloud":
+                input = () => Engine.SceneObjects.Select(g => g.GetComponent<CloudRecoBehaviour>()).First(c => c != null).CloudRecoEnabled = word[1] == "on";
+                break;
+            case "collide":
+                input = () => Find(word[1]).SendMessage("OnCollisionEnter2D", new Collision2D());
+                break;
+            case "send":
+                input = () => Find(word[1]).SendMessage(word[2], word.Length > 3 ? rest.Substring(word[2].Length).Trim() : null);
+                break;
+            case "js":
+                input = () => UnityEngine.Object.FindObjectOfType<InAppBrowserBridge>().onJSCallback.Invoke(string.Join(" ", word.Skip(1)));
+                break;
+            case "call":
+                input = () => Call(word[1], word.Skip(2).ToArray());
+                break;
+            default:
+                output("Unknown command: " + word[0]);
+                return true;
+        }
+        Engine.RunFrame(() => Guard(word[0], input));
+        return true;
+    }
+
+    /// <summary>Runs a command; a wrong name or argument is told, any other exception logged.</summary>
+    void Guard(string command, Action run)
+    {
+        try
+        {
+            run();
         }
         catch (Exception e) when (e is PlayerError || e is IndexOutOfRangeException || e is FormatException)
         {
-            output(e is PlayerError ? e.Message : "Usage: see the README for " + word[0]);
-            return true;
+            output(e is PlayerError ? e.Message : "Usage: see the README for " + command);
         }
         catch (Exception e)
         {
             Debug.LogException(e);
         }
-        Engine.RunFrame();
-        return true;
     }
 
     class PlayerError : Exception

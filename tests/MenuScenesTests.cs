@@ -171,6 +171,16 @@ public class MenuScenesTests
     }
 
     [Fact]
+    public void TheFirstTapInANewSceneComesAfterItsStart()
+    {
+        var s = new Session();
+        var said = s.Said("wait 8.2", "tap MeetTheTeamButton", "frames 1", "tap PlayVideoButton");
+        Assert.Equal("MeetTheTeam", Scene);
+        Assert.DoesNotContain(said, l => l.Contains("Exception"));
+        Assert.True(s.Get<VideoPlayer>("TeamVideo").isPlaying);
+    }
+
+    [Fact]
     public void StreamVideoPreparesItsClipThenPlaysPausesAndRewinds()
     {
         var s = new Session("LoadMeetTheTeam").Run("wait 1.1");

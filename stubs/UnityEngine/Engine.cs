@@ -48,11 +48,14 @@ namespace UnityEngine
             frameCount = 0;
         }
 
+        public static void RunFrame(params Touch[] frameTouches) => RunFrame(null, frameTouches);
+
         /// <summary>
-        /// One frame: Start for new behaviours, the engine's components, Update, coroutines,
-        /// end-of-frame coroutines, destroyed objects, then a requested scene load.
+        /// One frame: Start for new behaviours, the host's input (taps and the like), the engine's
+        /// components, Update, coroutines, end-of-frame coroutines, destroyed objects, then a
+        /// requested scene load.
         /// </summary>
-        public static void RunFrame(params Touch[] frameTouches)
+        public static void RunFrame(Action input, params Touch[] frameTouches)
         {
             frameCount++;
             phase = 0;
@@ -63,6 +66,7 @@ namespace UnityEngine
                 mb.started = true;
                 Callback(mb, "Start");
             }
+            input?.Invoke();
             foreach (GameObject g in SceneObjects.Where(g => g.activeInHierarchy))
                 foreach (Component c in g.components.ToList())
                     Call(c.Tick);
