@@ -101,8 +101,7 @@ public static partial class Scenes
         quiz q = Add<quiz>(Obj("Quiz"));
         q.intro = Txt("Intro", canvas, "How well do you know us?").gameObject;
         q.start = Btn("StartButton", canvas, (q, "startQuiz"));
-        q.score = Ui("Score", canvas, false, typeof(Image));
-        Txt("ScoreText", q.score, "");
+        q.score = Txt("Score", canvas, "", false).gameObject;
         q.reset = Btn("ResetButton", canvas, (q, "resetQuiz"));
         q.reset.SetActive(false);
         for (int n = 1; n <= 8; n++)

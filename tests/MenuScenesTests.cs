@@ -130,7 +130,7 @@ public class MenuScenesTests
         Assert.False(s.On("Question_1"));
         Assert.True(s.On("Question_2") && s.On("Answer_2_A") && s.On("Answer_2_B") && s.On("Answer_2_C"));
         s.Run("tap Answer_2_C", "tap Answer_3_B", "tap Answer_4_C", "tap Answer_5_A", "tap Answer_6_A", "tap Answer_7_C", "tap Answer_8_A");
-        Assert.Equal("8 / 8", s.Get<Text>("ScoreText").text);
+        Assert.Equal("8 / 8", s.Get<Text>("Score").text);
         Assert.True(s.On("Score") && s.On("ResetButton"));
 
         s.Run("tap ResetButton");
@@ -138,7 +138,7 @@ public class MenuScenesTests
         Assert.False(s.On("Score") || s.On("ResetButton"));
         s.Run("tap StartButton");
         for (int n = 1; n <= 8; n++) s.Run("tap Answer_" + n + "_C");
-        Assert.Equal("3 / 8", s.Get<Text>("ScoreText").text);
+        Assert.Equal("3 / 8", s.Get<Text>("Score").text);
     }
 
     [Theory]
@@ -150,7 +150,7 @@ public class MenuScenesTests
     {
         var s = new Session("LoadQuiz").Run("tap StartButton");
         for (int n = 1; n <= 8; n++) s.Run("tap Answer_" + n + "_" + answers[n - 1]);
-        Assert.Equal(score, s.Get<Text>("ScoreText").text);
+        Assert.Equal(score, s.Get<Text>("Score").text);
     }
 
     [Fact]

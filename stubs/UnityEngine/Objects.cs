@@ -96,8 +96,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
         /// <summary>
-        /// This object's components, then its children's, depth first. Without includeInactive,
-        /// children that are switched off are skipped with everything below them.
+        /// This object's components, then its children's, depth first. This object is always
+        /// searched; without includeInactive, of its children only those active in the hierarchy.
         /// </summary>
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
@@ -110,7 +110,7 @@ namespace UnityEngine
         {
             found.AddRange(g.components.OfType<T>());
             foreach (Transform child in g.transform.children)
-                if (includeInactive || child.gameObject.activeSelf)
+                if (includeInactive || child.gameObject.activeInHierarchy)
                     Collect(child.gameObject, includeInactive, found);
         }
 
