@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -156,15 +157,15 @@ public static partial class Scenes
         GameObject canvas = Ui("Canvas", null, true, typeof(Canvas));
         EasyContactForm form = Add<EasyContactForm>(Obj("ContactForm"));
         GameObject email = Ui("EmailCanvas", canvas, false, typeof(Canvas));
-        FormItem Field(string name, string label, FormItem.SpecialValidation type, bool required = true)
+        FormItem Item(string name, Type input, string label, FormItem.SpecialValidation type, bool required = true)
         {
-            var item = new FormItem(Ui(name, email, true, typeof(Image), typeof(InputField)), required) { IsRequired = required, FieldType = type };
+            var item = new FormItem(Ui(name, email, true, typeof(Image), input), required) { IsRequired = required, FieldType = type };
             item.FieldDescription = Txt(name + "Label", email, label);
             item.FieldDescription.color = new Color(0.2f, 0.2f, 0.2f);
             return item;
         }
-        FormItem Box(string name) => new FormItem(Ui(name, email, true, typeof(Image), typeof(Toggle)), true)
-            { IsRequired = true, FieldType = FormItem.SpecialValidation.BoxChecked };
+        FormItem Field(string name, string label, FormItem.SpecialValidation type, bool required = true) =>
+            Item(name, typeof(InputField), label, type, required);
         form.FormFields = new[]
         {
             Field("NameField", "Name", FormItem.SpecialValidation.Name),
@@ -176,7 +177,7 @@ public static partial class Scenes
             Field("MessageField", "Message", FormItem.SpecialValidation.Message),
             Field("CompanyField", "Company", FormItem.SpecialValidation.NoSpecialValidation),
             Field("WebsiteField", "Website", FormItem.SpecialValidation.Website, false),
-            Box("PrivacyToggle"),
+            Item("PrivacyToggle", typeof(Toggle), "I accept the privacy policy", FormItem.SpecialValidation.BoxChecked),
         };
         form.CountryDropdown = Add<Dropdown>(Ui("CountryDropdown", email, true, typeof(Image)));
         form.CountryDropdown.captionText = Txt("Caption", form.CountryDropdown.gameObject, "Select your country");

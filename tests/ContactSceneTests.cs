@@ -95,12 +95,11 @@ public class ContactSceneTests
     [InlineData("type EmailField ada@example", "EmailFieldLabel")]
     [InlineData("type MessageField", "MessageFieldLabel")]
     [InlineData("type CompanyField", "CompanyFieldLabel")]
-    [InlineData("toggle PrivacyToggle", "PrivacyToggle")]
+    [InlineData("toggle PrivacyToggle", "PrivacyToggleLabel")]
     public void EachFailingRuleMarksItsFieldAndSendsNothing(string breaking, string marked)
     {
         var s = Contact(ClosedPort()).Run(ValidForm).Run(breaking, "tap SubmitButton");
-        Graphic mark = s.Get<Text>(marked) ?? (Graphic)s.Get<Image>(marked);
-        Assert.Equal(ErrorColor, mark.color);
+        Assert.Equal(ErrorColor, s.Get<Text>(marked).color);
         Assert.Equal(1, s.Obj("EmailCanvas").GetComponentsInChildren<Graphic>().Count(g => g.color.Equals(ErrorColor)));
         Assert.False(s.On("ErrorScreen") || s.On("MessageSentScreen"));
         Assert.True(s.On("SubmitButton"));
@@ -123,6 +122,7 @@ public class ContactSceneTests
         Assert.Equal(0, s.Get<Dropdown>("CountryDropdown").value);
         Assert.Equal("Select your country", s.Get<Text>("Caption").text);
         Assert.Equal(new Color(0.2f, 0.2f, 0.2f), s.Get<Text>("NameFieldLabel").color);
+        Assert.DoesNotContain(s.Obj("EmailCanvas").GetComponentsInChildren<Graphic>(), g => g.color.Equals(ErrorColor));
         Assert.True(s.On("SubmitButton"));
     }
 
