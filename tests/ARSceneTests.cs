@@ -368,6 +368,16 @@ public class ARSceneTests
     }
 
     [Fact]
+    public void OnASecondVisitTheCarouselsMoveThatVisitsIcons()
+    {
+        var s = AR().Run("collide CarouselForward", "collide PlaneCarousel", "tap HomeButton", "tap ARButton", "frames 2");
+        Assert.Equal("AR Scene", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        s.Run("collide CarouselForward", "collide PlaneCarousel");
+        Assert.Equal(s.Obj("Slot_3").transform.position, s.Obj("Icon_1").transform.position);
+        Assert.Equal(s.Obj("PlaneSlot_5").transform.position, s.Obj("PlaneIcon_1").transform.position);
+    }
+
+    [Fact]
     public void PinnedIconHelpersHoldPositionRotationAndNegateIconsPastTheThresholds()
     {
         var s = AR();

@@ -61,8 +61,8 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
     public VideoPlayer videoPlayer;
 
     /// <summary>
-    /// Static lists are shared by every instance and live for the whole app session. Scene reloads
-    /// do not reset them.
+    /// Static lists are shared by every instance; the collision scripts fill them at Start, and
+    /// OnDestroy empties them when the scene unloads, so a reload starts with its own objects.
     /// </summary>
     public static List<GameObject> iconList = new List<GameObject>(); // *** Lists for each product = easier to remembr
     public static List<GameObject> locationList = new List<GameObject>();
@@ -113,6 +113,9 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
         {
             mTrackableBehaviour.UnregisterTrackableEventHandler(this);
         }
+        iconList.Clear();
+        locationList.Clear();
+        indexIcon = indexLocation = 0;
     }
 
     #endregion

@@ -139,7 +139,7 @@ public class TrackablePlane : MonoBehaviour,
 
     /// <summary>
     /// Static lists and indices, shared by every instance and reachable from other classes without
-    /// a reference.
+    /// a reference. OnDestroy empties and rewinds them when the scene unloads.
     /// </summary>
     public static List<GameObject> iconList     = new List<GameObject>(),
                                    locationList = new List<GameObject>(),
@@ -177,6 +177,9 @@ public class TrackablePlane : MonoBehaviour,
         {
             mTrackableBehaviour.UnregisterTrackableEventHandler(this);
         }
+        iconList.Clear();
+        locationList.Clear();
+        indexIcon = indexLocation = 0;
     }
 
     /// <summary>
