@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public class ContactSceneTests
 {
-    static readonly Color ErrorColor = new Color(186, 0, 0, 255);
+    static readonly Color ErrorColor = new Color(186f / 255f, 0f, 0f, 1f);
 
     static readonly string[] ValidForm =
     {
@@ -80,6 +80,11 @@ public class ContactSceneTests
         var s = Contact(ClosedPort()).Run(ValidForm).Run("tap SubmitButton");
         Assert.True(s.On("ErrorScreen"));
         Assert.False(s.On("SubmitButton") || s.On("MessageSentScreen"));
+
+        using SimpleSmtpServer server = SimpleSmtpServer.Start(ClosedPort());
+        s = Contact(server.Configuration.Port).Run(ValidForm).Run("type EmailField ada@example..org", "tap SubmitButton");
+        Assert.True(s.On("ErrorScreen"));
+        Assert.Empty(server.ReceivedEmail);
     }
 
     [Theory]

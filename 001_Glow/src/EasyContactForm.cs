@@ -20,7 +20,7 @@ public class EasyContactForm : MonoBehaviour
     public GameObject ErrorScreen; //drag a error screen to this! (will be set to active on unsuccessful mail delivery)
 
     [Header ("Validation")]
-    public Color ErrorColor = new Color(186,0,0,255);
+    public Color ErrorColor = new Color(186f / 255f, 0f, 0f, 1f);
     public bool MarkRequiredFields = true;
 
     public bool ShowCountryFlags = true;
@@ -53,7 +53,10 @@ public class EasyContactForm : MonoBehaviour
     public bool SMTP_UseSSL = true;
     [Tooltip ("SMTP Login. For gmail: enable external app access to your gmail account in your Google-Settings here http://www.google.com/settings/security/lesssecureapps")]
     public string SMTP_User = "example@gmail.com";
-    public string SMTP_Password = "examplePassword";
+    // Read from the SMTP_PASSWORD setting of the machine that runs the app and not serialized, so
+    // no password is stored in the scene or the build.
+    [System.NonSerialized]
+    public string SMTP_Password = System.Environment.GetEnvironmentVariable("SMTP_PASSWORD");
 
 //Internal List for country dropdown
     private List<Country> CountryList = new List<Country>();
@@ -666,7 +669,7 @@ public class EasyContactForm : MonoBehaviour
         string fromMail = string.Empty;
 
         // If there are several eMail fields, the last one wins. If there are none, fromMail stays
-        // empty, and MailAddress would reject that value.
+        // empty; MailAddress rejects that value, as it does a malformed one, and ErrorScreen shows.
         foreach (FormItem f in FormFields)
         {
             if (f.FieldType == FormItem.SpecialValidation.eMail)
@@ -676,8 +679,15 @@ public class EasyContactForm : MonoBehaviour
         // The sender's own address is used as From and as Reply-To, so replies go back to the
         // person who filled in the form. Many SMTP servers only accept From addresses belonging to
         // the logged-in account.
-        mail.From = new MailAddress(fromMail, fromMail);
-        mail.ReplyTo = new MailAddress(fromMail); 
+        try
+        {
+            mail.From = new MailAddress(fromMail, fromMail);
+            mail.ReplyTo = new MailAddress(fromMail); 
+        } catch (System.Exception)
+        {
+            ShowErrorMessage();
+            return;
+        }
         mail.To.Add(ReceivingEmailAdress);
         mail.Subject = MailSubject ;
         // The body order is fixed here, independent of the order of FormFields. Untyped fields
@@ -718,6 +728,8 @@ public class EasyContactForm : MonoBehaviour
         {
             sent = false;
         }
+        client.Dispose();
+        mail.Dispose();
 
         if (sent)
             ShowSentMessage (); 
