@@ -128,11 +128,15 @@ public class ARSceneTests
     [InlineData("CarTarget", "CarModel", "Car_Wheel")]
     public void TouchZonesSendSwipesToTheModelTheWheelOrNowhere(string target, string model, string wheel)
     {
-        var s = AR().Run("track " + target + " found", "swipe 800 400 0 30");
+        var s = AR().Run("track " + target + " found", "swipe 800 400 0 20");
         Assert.Equal(2.25f, Euler(s, wheel).z, 3);
         Assert.Equal(0f, Euler(s, model).y, 3);
         s.Run("swipe 800 400 0 -1");
-        Assert.Equal(3.25f, Euler(s, wheel).z, 3);
+        Assert.Equal(1.25f, Euler(s, wheel).z, 3);
+        s.Run("swipe 800 400 0 30", "swipe 800 400 0 20");
+        Assert.Equal(3.5f, Euler(s, wheel).z, 3);
+        s.Run("wait 1.1", "swipe 800 400 0 -1");
+        Assert.Equal(2.5f, Euler(s, wheel).z, 3);
         s.Run("swipe 100 1800 30 0", "wait 1");
         Assert.Equal(0f, Euler(s, model).y, 3);
         s.Run("swipe 300 1000 30 0");

@@ -473,8 +473,8 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
             // Otherwise, if a single tap over UI wheel and rotate 360
             else if (touch0.phase == TouchPhase.Moved & modelMoved == false & canRotate == true & ignoretouch != true)
             {
-                // Only rotate until a certain amount
-                if (touch0.deltaPosition.magnitude >= (startPos.y + 22.5f))
+                // Only rotate until a certain amount: the finger has moved 22.5 from where it began
+                if ((touch0.position - startPos).magnitude >= 22.5f)
                 {
                     canRotate = false;
                 }
@@ -496,6 +496,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
 
 
                 // rotation.z is a quaternion component between -1 and 1, not an angle in degrees.
+                // Either way the wheel turns with the finger, so a downward drag turns it back.
                 if (touch0.deltaPosition.y > Wheel.transform.rotation.z)
                 {
                     Wheel.transform.Rotate(0f, 0f, touch0.deltaPosition.y);
@@ -503,7 +504,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
 
                 else
                 {
-                    Wheel.transform.Rotate(0f, 0f, -touch0.deltaPosition.y);
+                    Wheel.transform.Rotate(0f, 0f, touch0.deltaPosition.y);
                 }
             }
 

@@ -597,9 +597,9 @@ public class TrackablePlane : MonoBehaviour,
                          canRotate
                          &&
                          !ignoretouch) {
-                    // Compares the finger delta with the start height plus 22.5; once it reaches
-                    // that, the wheel stays locked until canRotate is set again.
-                    if (touch0.deltaPosition.magnitude >= startPos.y + 22.5f) {
+                    // Once the finger has moved 22.5 from where it began, the wheel stays locked
+                    // until canRotate is set again.
+                    if ((touch0.position - startPos).magnitude >= 22.5f) {
                         canRotate       = false;
                     }
 
@@ -620,14 +620,14 @@ public class TrackablePlane : MonoBehaviour,
                         }
                     }
 
-                    //Rotating to the Right and Left
+                    //Rotating to the Right and Left, with the finger
                     if (touch0.deltaPosition.y > Wheel.transform.rotation.z) {
 
                         Wheel.transform.Rotate(0, 0, touch0.deltaPosition.y);
                     }
                     else
                     {
-                        Wheel.transform.Rotate(0, 0, -touch0.deltaPosition.y);
+                        Wheel.transform.Rotate(0, 0, touch0.deltaPosition.y);
                     }
                 }
 
