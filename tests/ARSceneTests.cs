@@ -234,6 +234,16 @@ public class ARSceneTests
     }
 
     [Fact]
+    public void AfterLeavingWithAColourOnTheNextVisitRevertsToItsOwnPartsColoursAndTextures()
+    {
+        var s = AR().Run("track PlaneTarget found", "tap ShowBodyButton", "tap GreenButton", "tap HomeButton", "tap ARButton", "frames 2");
+        s.Run("track PlaneTarget found", "tap ShowInteriorMaterialButton", "tap OrangeButton", "tap RevertOrangeButton");
+        Assert.Equal(Parts.Length, createObjectList.listE.Count);
+        Assert.Equal(new[] { "PaintTex", null, "WingTex", "LeatherTex" }, Parts.Take(4).Select(p => R(s, p).sharedMaterial.mainTexture?.name));
+        Assert.Equal(new Color(0.4f, 0.2f, 0.1f), R(s, "Seats").sharedMaterial.color);
+    }
+
+    [Fact]
     public void GreenTintsTheChosenPartsGlassesTheRestAndRevertsEverything()
     {
         var s = AR().Run("track PlaneTarget found", "tap ShowBodyButton", "tap GreenButton");

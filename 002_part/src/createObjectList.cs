@@ -1,7 +1,7 @@
 /*
  * On Start, each object adds itself, its renderer's colour and main texture, and the material
- * arrays of every renderer beneath it to shared static lists. OnDestroy removes the same kinds of
- * entry.
+ * arrays of every renderer beneath it to shared static lists. OnDestroy removes the entries that
+ * this object added.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -14,6 +14,8 @@ public class createObjectList : MonoBehaviour {
 	public static List <Texture> listC = new List<Texture>();
 	public static List <Material> listD = new List<Material>();
 	public static List<Material[]> listE = new List<Material[]>();
+	// The arrays this object added to listE: each read of materials returns a new array.
+	private List<Material[]> addedMaterials;
 	// Use this for initialization
 	void Start () {
 		listA.Add (this.gameObject);
@@ -30,21 +32,22 @@ public class createObjectList : MonoBehaviour {
         {
             listE.Add(rend.materials);
 		}
+		addedMaterials = listE.GetRange(listE.Count - renderers.Length, renderers.Length);
 
 	}
 
 	void OnDestroy(){
-		listA.Remove(this.gameObject);
-		// Color is a struct, so Remove drops the first equal colour in the list, whichever object
-		// added it.
-		listB.Remove(this.gameObject.GetComponent<Renderer>().sharedMaterial.color);
-		listC.Remove (this.gameObject.GetComponent<Renderer> ().material.mainTexture);
+		// listB and listC line up with listA, so this object's colour and texture go by its index,
+		// whatever its colour or texture is now.
+		int index = listA.IndexOf(this.gameObject);
+		listA.RemoveAt(index);
+		listB.RemoveAt(index);
+		listC.RemoveAt(index);
 
 
-		Renderer[] renderers = this.gameObject.GetComponentsInChildren<Renderer>();
-        foreach (Renderer rend in renderers)
+        foreach (Material[] materials in addedMaterials)
         {
-            listE.Remove(rend.materials);
+            listE.Remove(materials);
 		}
 
 	}
