@@ -102,7 +102,7 @@ public class ARSceneTests
     public void BatteryShowsItsVariantsAndOnLossFlipsDownAndRestoresTheColours()
     {
         var s = AR().Run("track BatteryTarget found");
-        Assert.Equal("010001101", Shown(s, "Battery"));
+        Assert.Equal("010001001", Shown(s, "Battery"));
         s.Run("call Flip_90.MoveObjectUp", "call ButtonManager.ShowBody", "call changeToGreen.ChangeColor", "track BatteryTarget lost");
         Assert.Contains("next Down", s.Said("show BatteryModel")[0]);
         Assert.Equal("100100100", Shown(s, "Battery"));

@@ -141,7 +141,7 @@ public class Track_Battery : MonoBehaviour,
         product_2_A.SetActive (false);
         product_2_B.SetActive (false);
         product_2_C.SetActive (true);
-        product_3_A.SetActive (true);
+        product_3_A.SetActive (false);
         product_3_B.SetActive (false);
         product_3_C.SetActive (true);
         product_Canvas.SetActive (true);
