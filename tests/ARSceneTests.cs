@@ -398,7 +398,7 @@ public class ARSceneTests
         s.Obj("CarouselPin").transform.position = new Vector3(1, 2, 3);
         s.Obj("Icon_1").transform.rotation = Quaternion.Euler(0, 0, 40);
         s.Run("frames 1");
-        Assert.Equal(new Vector3(500, 100, 0), s.Obj("CarouselPin").transform.position);
+        Assert.Equal(new Vector3(500, 100, 5), s.Obj("CarouselPin").transform.position);
         Assert.Equal(Quaternion.identity, s.Obj("Icon_1").transform.rotation);
         Assert.Equal(new Vector3(-340, 500, 0), s.Obj("Icon_2").transform.position);
         s.Obj("Icon_2").transform.position = new Vector3(0, 0, 7);

@@ -7,10 +7,9 @@ using Vuforia;
 public class ResetCollision : MonoBehaviour {
     public GameObject colObject;
     /// <summary>
-    /// Static, so every instance shares one stored position, and the last Start to run wins; the
-    /// Vector2 also drops z, which sets z to 0 on every frame.
+    /// Each instance keeps its own colObject's start position, depth included.
     /// </summary>
-    static Vector2 newPos;
+    Vector3 newPos;
 
     // Use this for initialization
     void Start()
