@@ -209,6 +209,8 @@ public class MenuScenesTests
         s.Run("wait 1");
         Assert.False(s.On("Avatar"));
 
+        s.Run("tap ReplayAvatarButton", "wait 1.5", "tap ReplayAvatarButton", "wait 1.5");
+        Assert.Single(s.Obj("Avatar").GetComponentsInChildren<VideoPlayer>(true));
         s.Run("tap ReplayAvatarButton", "wait 2", "tap StopAvatarButton");
         Assert.False(s.On("Avatar"));
         Assert.All(s.Obj("Avatar").GetComponentsInChildren<VideoPlayer>(true), v => Assert.False(v.isPlaying));

@@ -23,14 +23,13 @@ public class stream_Avatar : MonoBehaviour
         // Keeps the app running while it is in the background so playback is not suspended.
         Application.runInBackground = true;
 
-        // Each replay adds another VideoPlayer and AudioSource to this object; videoPlayer refers
-        // only to the newest one.
+        // Each replay replaces the VideoPlayer and AudioSource that the one before added.
         StartCoroutine(playVideo());
 
     }
 
     /// <summary>
-    /// Update relies on videoPlayer, so replay must have run before Update or stop are called.
+    /// stop relies on videoPlayer, so replay must have run before it is called.
     /// </summary>
     public void stop()
     {
@@ -40,6 +39,11 @@ public class stream_Avatar : MonoBehaviour
 
     IEnumerator playVideo()
     {
+        if (videoPlayer != null)
+        {
+            Destroy(videoPlayer);
+            Destroy(audioSource);
+        }
         videoPlayer = gameObject.AddComponent<VideoPlayer>();
         audioSource = gameObject.AddComponent<AudioSource>();
 
@@ -61,12 +65,11 @@ public class stream_Avatar : MonoBehaviour
         videoPlayer.Prepare();
 
         WaitForSeconds waitTime = new WaitForSeconds(1);
-        // The loop waits at most one second; playback starts whether or not preparation has
-        // finished by then.
+        // The loop waits a second at a time until preparation has finished, so playback starts
+        // prepared.
         while (!videoPlayer.isPrepared)
         {
             yield return waitTime;
-            break;
         }
 
 
@@ -84,6 +87,9 @@ public class stream_Avatar : MonoBehaviour
 
     void Update()
     {
+        // Nothing plays before the first replay.
+        if (videoPlayer == null)
+            return;
 
         double time = videoToPlay.length;
         double Current_Time = videoPlayer.time;
