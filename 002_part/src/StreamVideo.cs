@@ -48,11 +48,10 @@ public class StreamVideo : MonoBehaviour
         videoPlayer.Prepare();
 
         WaitForSeconds waitTime = new WaitForSeconds(1);
-        // Waits one second at most; the texture may still be unset if preparation takes longer.
+        // Waits a second at a time until the clip is prepared, so its texture exists.
         while (!videoPlayer.isPrepared)
         {
             yield return waitTime;
-            break;
         }
         // image.texture is set here from videoPlayer.texture.
         image.texture = videoPlayer.texture;
