@@ -2,8 +2,8 @@ using Vuforia;
 using UnityEngine; 
 
 /// <summary>
-/// Starts the wheel spin animation with a burn particle effect and turns the effect off after a
-/// frame count.
+/// Starts the wheel spin animation with a burn particle effect and turns the effect off once the
+/// spin state's length has passed.
 /// </summary>
 public class Spin_Wheels : MonoBehaviour
 {
@@ -12,8 +12,8 @@ public class Spin_Wheels : MonoBehaviour
     private int contentIdle = Animator.StringToHash("Spin_Idle");
     public Animator m_Animator;
     public GameObject m_Particle_Burn;
-    float m_Total = 900;
-    int m_Count;
+    float m_Total = 30;
+    float m_Count;
 
     public void SpinWheels ()
     {
@@ -32,16 +32,15 @@ public class Spin_Wheels : MonoBehaviour
         if(m_Animator.GetCurrentAnimatorStateInfo(0).IsTag("2"))
         {
             m_Animator.SetTrigger(contentIdle);
-            // The limit is counted in frames: a 2 s clip gives 60, which matches its length only
-            // at 30 frames per second.
-            m_Total = m_Animator.GetCurrentAnimatorStateInfo(0).length * 30;
+            // The limit is counted in seconds, so it matches the clip at any frame rate.
+            m_Total = m_Animator.GetCurrentAnimatorStateInfo(0).length;
         }
         if (m_Particle_Burn.activeSelf && m_Count >= m_Total)
             m_Particle_Burn.SetActive (false);
 
-        // m_Count advances once per frame while the effect is active.
+        // m_Count advances by the frame's time while the effect is active.
         if (m_Particle_Burn.activeSelf)
-            m_Count++;
+            m_Count += Time.deltaTime;
     }
 
 }
