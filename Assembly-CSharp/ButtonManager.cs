@@ -154,7 +154,7 @@ public class ButtonManager : MonoBehaviour
 		}
 
 		turnLightsOff();
-		// Uses a literal tag rather than a layer's tag, so objects in listA must be tagged
+		// Uses a literal tag rather than a layer's tag, so objects in objectList must be tagged
 		// "Interior" to be matched.
 		buttonTag = "Interior";
 
@@ -387,7 +387,7 @@ public class ButtonManager : MonoBehaviour
 		product_3_B.SetActive(false);
 		product_3_C.SetActive(true);
 
-		// A literal tag, so listA objects tagged "Consumer" become the colour target.
+		// A literal tag, so objectList objects tagged "Consumer" become the colour target.
 		buttonTag = "Consumer";
 	}
 

@@ -14,7 +14,7 @@ public class ChangeToMixColourOrangeGreen : MonoBehaviour
 	public void ChangeColor()
 	{
 		// use foreach which itterates over a list of game objects in the array container 
-		foreach (GameObject obj in createObjectList.listA) 
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			if(obj.tag == ButtonManager.buttonTag)
 			{
@@ -68,7 +68,7 @@ public class ChangeToMixColourOrangeGreen : MonoBehaviour
 	public void RevertColorBack()
 	{
 		// loop through every element in the array
-		foreach (GameObject obj in createObjectList.listA) 
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			// Get all renderers as an array
 			Renderer[] rs = obj.GetComponentsInChildren<Renderer>();
@@ -76,13 +76,13 @@ public class ChangeToMixColourOrangeGreen : MonoBehaviour
 			foreach (Renderer r in rs)
 			{
 				// Return back the array list stored with the materials Ex: Sharbati parts, Leather parts
-				r.materials = createObjectList.listE[indexMixed];
+				r.materials = createObjectList.materialArrayList[indexMixed];
 				// increment counter to traverse
 				indexMixed++;
 			}
 		}
-		// Unlike the green and orange reverts, textures and colours from listC and listB are not
-		// restored here.
+		// Unlike the green and orange reverts, textures and colours from textureList and colourList
+		// are not restored here.
 		orangeAndGreenColourChanged = false;
 		// Reset index counter 
 		indexMixed = 0;

@@ -276,25 +276,25 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
         if (changeToOrange.orangeColourChanged == true)
         {
             int i = 0;
-            foreach (var item in createObjectList.listA) // Loop through obj list.
+            foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
-                // listA, listB and listC are read by the same index i. listB and listC need at
-                // least as many entries as listA.
-                Color thisObj = createObjectList.listB[i];
+                // objectList, colourList and textureList are read by the same index i. colourList
+                // and textureList need at least as many entries as objectList.
+                Color thisObj = createObjectList.colourList[i];
                 Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
-                    // listE is read by a running index that advances once per child renderer,
-                    // across all items. Its length must be at least the total renderer count under
-                    // listA.
-                    rend.materials = createObjectList.listE[changeToOrange.indexOrange];
+                    // materialArrayList is read by a running index that advances once per child
+                    // renderer, across all items. Its length must be at least the total renderer
+                    // count under objectList.
+                    rend.materials = createObjectList.materialArrayList[changeToOrange.indexOrange];
                     changeToOrange.indexOrange++;
                 }
 
                 m_Renderer = item.GetComponent<Renderer>();
 
-                m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[i]);
+                m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[i]);
 
                 // This sets the colour on the shared material, so it changes every renderer that
                 // uses that material, not just this item.
@@ -304,28 +304,28 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
             }
 
             changeToOrange.orangeColourChanged = false;
-            // Indexes return to zero so the next restore starts reading listE from its first
-            // entry.
+            // Indexes return to zero so the next restore starts reading materialArrayList from its
+            // first entry.
             changeToOrange.indexOrange = 0;
         }
 
         else if (changeToGreen.greenColourChanged == true)
         {
             int j = 0;
-            foreach (var item in createObjectList.listA) // Loop through obj list.
+            foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
-                Color thisObj = createObjectList.listB[j];
+                Color thisObj = createObjectList.colourList[j];
                 Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
-                    rend.materials = createObjectList.listE[changeToGreen.indexGreen];
+                    rend.materials = createObjectList.materialArrayList[changeToGreen.indexGreen];
                     changeToGreen.indexGreen++;
                 }
 
                 m_Renderer = item.GetComponent<Renderer>();
 
-                m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[j]);
+                m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[j]);
 
                 item.GetComponent<Renderer>().sharedMaterial.color = thisObj;
 
@@ -338,13 +338,13 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
 
         else if (changeToYellow.yellowColourChanged == true)
         {
-            foreach (var item in createObjectList.listA) // Loop through obj list.
+            foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
                 Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
-                    rend.materials = createObjectList.listE[changeToYellow.indexYellow];
+                    rend.materials = createObjectList.materialArrayList[changeToYellow.indexYellow];
                     changeToYellow.indexYellow++;
                 }
             }
@@ -355,13 +355,13 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
 
         else if (ChangeToMixColourOrangeGreen.orangeAndGreenColourChanged == true)
         {
-            foreach (var item in createObjectList.listA) // Loop through obj list.
+            foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
                 Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
-                    rend.materials = createObjectList.listE[ChangeToMixColourOrangeGreen.indexMixed];
+                    rend.materials = createObjectList.materialArrayList[ChangeToMixColourOrangeGreen.indexMixed];
                     ChangeToMixColourOrangeGreen.indexMixed++;
                 }
             }

@@ -86,21 +86,22 @@ public class Refresh : MonoBehaviour
         {
             int x = 0;
 
-            // listA, listB and listC are read with the same index x, so listB and listC need at
-            // least as many entries as listA.
-            foreach (GameObject colourObjects in createObjectList.listA)
+            // objectList, colourList and textureList are read with the same index x, so colourList
+            // and textureList need at least as many entries as objectList.
+            foreach (GameObject colourObjects in createObjectList.objectList)
             {
 
-                Color colourObject = createObjectList.listB[x];
+                Color colourObject = createObjectList.colourList[x];
 
 
                 Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
 
-                // indexOrange walks listE across all child renderers of all objects in order, so
-                // listE must hold one material array per renderer, in hierarchy order.
+                // indexOrange walks materialArrayList across all child renderers of all objects in
+                // order, so materialArrayList must hold one material array per renderer, in
+                // hierarchy order.
                 foreach (Renderer rendr in allRenderer)
                 {
-                    rendr.materials = createObjectList.listE[changeToOrange.indexOrange];
+                    rendr.materials = createObjectList.materialArrayList[changeToOrange.indexOrange];
                     changeToOrange.indexOrange++;
                 }
 
@@ -108,13 +109,13 @@ public class Refresh : MonoBehaviour
                 // Setting the texture through material works on this renderer's own material,
                 // while the colour goes through sharedMaterial, which every renderer sharing that
                 // material will show.
-                m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[x]);
+                m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[x]);
                 colourObjects.GetComponent<Renderer>().sharedMaterial.color = colourObject;
                 x++;
 
             }
             // Clearing the flag and zeroing the index lets the next colour change start again from
-            // the start of listE.
+            // the start of materialArrayList.
             changeToOrange.orangeColourChanged = false;
             changeToOrange.indexOrange = 0;
         }
@@ -123,22 +124,22 @@ public class Refresh : MonoBehaviour
         {
             int x = 0;
 
-            foreach (GameObject colourObjects in createObjectList.listA)
+            foreach (GameObject colourObjects in createObjectList.objectList)
             {
 
-                Color colourObject = createObjectList.listB[x];
+                Color colourObject = createObjectList.colourList[x];
 
 
                 Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rendr in allRenderer)
                 {
-                    rendr.materials = createObjectList.listE[changeToGreen.indexGreen];
+                    rendr.materials = createObjectList.materialArrayList[changeToGreen.indexGreen];
                     changeToGreen.indexGreen++;
                 }
 
                 m_Renderer = colourObjects.GetComponent<Renderer>();
-                m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[x]);
+                m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[x]);
                 colourObjects.GetComponent<Renderer>().sharedMaterial.color = colourObject;
                 x++;
 
@@ -151,13 +152,13 @@ public class Refresh : MonoBehaviour
         {
             // Yellow and the mixed colour only restore material arrays; texture and base colour
             // are left as they are.
-            foreach (GameObject colourObjects in createObjectList.listA)
+            foreach (GameObject colourObjects in createObjectList.objectList)
             {
                 Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rendr in allRenderer)
                 {
-                    rendr.materials = createObjectList.listE[changeToYellow.indexYellow];
+                    rendr.materials = createObjectList.materialArrayList[changeToYellow.indexYellow];
                     changeToYellow.indexYellow++;
                 }
             }
@@ -168,14 +169,14 @@ public class Refresh : MonoBehaviour
      else   if (ChangeToMixColourOrangeGreen.orangeAndGreenColourChanged)
         {
            
-            foreach (GameObject colourObjects in createObjectList.listA)
+            foreach (GameObject colourObjects in createObjectList.objectList)
             {             
 
                 Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rendr in allRenderer)
                 {
-                    rendr.materials = createObjectList.listE[ChangeToMixColourOrangeGreen.indexMixed];
+                    rendr.materials = createObjectList.materialArrayList[ChangeToMixColourOrangeGreen.indexMixed];
                     ChangeToMixColourOrangeGreen.indexMixed++;
                 }
 

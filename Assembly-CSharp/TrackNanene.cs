@@ -208,12 +208,12 @@ public class TrackNanene : MonoBehaviour,
         // Reset the color
         if (changeToOrange.orangeColourChanged)
         {
-            // Restores only the shared material colour from listB, matched by position in listA,
-            // then clears that flag; only the first raised flag is handled.
+            // Restores only the shared material colour from colourList, matched by position in
+            // objectList, then clears that flag; only the first raised flag is handled.
             int index                       = 0;
-            foreach(GameObject obj in createObjectList.listA)
+            foreach(GameObject obj in createObjectList.objectList)
             {
-                Color objectColour          = createObjectList.listB[index];
+                Color objectColour          = createObjectList.colourList[index];
                 obj.GetComponent<Renderer>()
                     .sharedMaterial.color   = objectColour;
                 index++;
@@ -224,9 +224,9 @@ public class TrackNanene : MonoBehaviour,
         else if (changeToGreen.greenColourChanged)
         {
             int                             index = 0;
-            foreach (GameObject             obj in createObjectList.listA)
+            foreach (GameObject             obj in createObjectList.objectList)
             {
-                Color                       objectColour = createObjectList.listB[index];
+                Color                       objectColour = createObjectList.colourList[index];
                 obj.GetComponent<Renderer>()
                     .sharedMaterial.color   = objectColour;
                 index++;
@@ -237,9 +237,9 @@ public class TrackNanene : MonoBehaviour,
         else if (changeToYellow.yellowColourChanged)
         {
             int                             index = 0;
-            foreach (GameObject             obj in createObjectList.listA)
+            foreach (GameObject             obj in createObjectList.objectList)
             {
-                Color                       objectColour = createObjectList.listB[index];
+                Color                       objectColour = createObjectList.colourList[index];
                 obj.GetComponent<Renderer>()
                     .sharedMaterial.color   = objectColour;
                 index++;

@@ -190,28 +190,28 @@ public class Track_Battery : MonoBehaviour,
         product_Canvas.SetActive (false);
 
         // At most one branch runs, checked in the order orange, green, yellow. Each writes
-        // listB[i] back to the shared material of listA[i], so listB needs at least as many
-        // entries as listA, and every renderer using that material changes.
+        // colourList[i] back to the shared material of objectList[i], so colourList needs at least
+        // as many entries as objectList, and every renderer using that material changes.
         if (changeToOrange.orangeColourChanged) {
             int count = 0;
-            foreach (GameObject obj in createObjectList.listA) {
-                Color col = createObjectList.listB [count];
+            foreach (GameObject obj in createObjectList.objectList) {
+                Color col = createObjectList.colourList [count];
                 obj.GetComponent<Renderer> ().sharedMaterial.color = col;
                 count += 1;
             }
             changeToOrange.orangeColourChanged = false;
         } else if (changeToGreen.greenColourChanged) {
             int count = 0;
-            foreach (GameObject obj in createObjectList.listA) {
-                Color col = createObjectList.listB [count];
+            foreach (GameObject obj in createObjectList.objectList) {
+                Color col = createObjectList.colourList [count];
                 obj.GetComponent<Renderer> ().sharedMaterial.color = col;
                 count += 1;
             }
             changeToGreen.greenColourChanged = false;
         } else if (changeToYellow.yellowColourChanged) {
             int count = 0;
-            foreach (GameObject obj in createObjectList.listA) {
-                Color col = createObjectList.listB [count];
+            foreach (GameObject obj in createObjectList.objectList) {
+                Color col = createObjectList.colourList [count];
                 obj.GetComponent<Renderer> ().sharedMaterial.color = col;
                 count += 1;
             }

@@ -384,31 +384,31 @@ public class TrackablePlane : MonoBehaviour,
 
         product_Canvas.SetActive(false);
 
-        // Only the first raised colour flag in this chain is handled. The per-renderer counter
-        // runs across all objects, so listE is read as one flat list: with two objects holding 3
-        // and 2 renderers, the first gets entries 0 to 2 and the second 3 and 4.
+        // Only the first raised colour flag in this chain is handled. The per-renderer counter runs
+        // across all objects, so materialArrayList is read as one flat list: with two objects
+        // holding 3 and 2 renderers, the first gets entries 0 to 2 and the second 3 and 4.
         if (changeToOrange.orangeColourChanged)
         { // orange colour changed 1/6
 
             int index = 0;
-            foreach(GameObject obj in createObjectList.listA)
+            foreach(GameObject obj in createObjectList.objectList)
             {
-                Color objectColour                          = createObjectList.listB[index];
+                Color objectColour                          = createObjectList.colourList[index];
                 Renderer[] renderers                        = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer renderer in renderers)
                 {
                     // Assigns the whole material array for this renderer, then advances the
                     // counter so the next renderer takes the next entry.
-                    renderer.materials                      = createObjectList.listE[changeToOrange.indexOrange];
+                    renderer.materials                      = createObjectList.materialArrayList[changeToOrange.indexOrange];
                     changeToOrange.indexOrange++;
                 }
 
                 m_Renderer                                  = obj.GetComponent<Renderer>();
 
-                // listC and listB are indexed by object position in listA, so all three lists must
-                // stay the same length and in the same order.
-                m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[index]);
+                // textureList and colourList are indexed by object position in objectList, so all
+                // three lists must stay the same length and in the same order.
+                m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[index]);
                 // Writes to the shared material, which changes every renderer that uses that
                 // material, not just this object.
                 obj.GetComponent<Renderer>().sharedMaterial.color = 
@@ -424,19 +424,19 @@ public class TrackablePlane : MonoBehaviour,
         else if (changeToGreen.greenColourChanged)
         { //green colour changed 2/6
             int index = 0;
-            foreach (GameObject obj in createObjectList.listA)
+            foreach (GameObject obj in createObjectList.objectList)
             {
-                Color                                       objectColour = createObjectList.listB[index];
+                Color                                       objectColour = createObjectList.colourList[index];
                 Renderer[]                                  renderers = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer renderer in renderers)
                 {
-                    renderer.materials                      = createObjectList.listE[changeToGreen.indexGreen];
+                    renderer.materials                      = createObjectList.materialArrayList[changeToGreen.indexGreen];
                     changeToGreen.indexGreen++;
                 }
 
                 m_Renderer                                  = obj.GetComponent<Renderer>();
-                m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[index]);
+                m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[index]);
                 obj.GetComponent<Renderer>().sharedMaterial.color = 
                                                                     objectColour;
 
@@ -450,13 +450,13 @@ public class TrackablePlane : MonoBehaviour,
         { // yellow colour changed 3/6
             // The yellow and mixed branches restore only the material arrays, with no texture or
             // colour step.
-            foreach (GameObject obj in createObjectList.listA)
+            foreach (GameObject obj in createObjectList.objectList)
             {
                 Renderer[]                                  renderers = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer renderer in renderers)
                 {
-                    renderer.materials                      = createObjectList.listE[changeToYellow.indexYellow]; ;
+                    renderer.materials                      = createObjectList.materialArrayList[changeToYellow.indexYellow]; ;
                     changeToYellow.indexYellow++;
                 }
             }
@@ -466,13 +466,13 @@ public class TrackablePlane : MonoBehaviour,
         }
         else if (ChangeToMixColourOrangeGreen.orangeAndGreenColourChanged)
         { // MixColoured 4/6
-            foreach (GameObject obj in createObjectList.listA)
+            foreach (GameObject obj in createObjectList.objectList)
             {
                 Renderer[]                                  renderers = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer renderer in renderers)
                 {
-                    renderer.materials                      = createObjectList.listE[ChangeToMixColourOrangeGreen.indexMixed]; ;
+                    renderer.materials                      = createObjectList.materialArrayList[ChangeToMixColourOrangeGreen.indexMixed]; ;
                     ChangeToMixColourOrangeGreen.indexMixed++;
                 }
             }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Static state is shared with the other colour scripts. indexGreen walks the flat listE of saved
-/// material arrays, one entry per renderer in listA order.
+/// Static state is shared with the other colour scripts. indexGreen walks the flat
+/// materialArrayList of saved material arrays, one entry per renderer in objectList order.
 /// </summary>
 public class changeToGreen : MonoBehaviour
 {
@@ -19,13 +19,14 @@ public class changeToGreen : MonoBehaviour
 	// If conditions are true 
 	public void ChangeColor()
 	{
-		// Expects createObjectList.listA to be filled before this runs; the loop relies on that.
-		foreach (GameObject obj in createObjectList.listA) 
+		// Expects createObjectList.objectList to be filled before this runs; the loop relies on
+		// that.
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			if(obj.tag == ButtonManager.buttonTag)
 			{
 				// Changing sharedMaterial.color alters the material asset, so every renderer
-				// sharing it turns green. RevertColorBack restores the colour from listB.
+				// sharing it turns green. RevertColorBack restores the colour from colourList.
 				obj.GetComponent<Renderer>().sharedMaterial.color = Color.green;
 			}
 			else
@@ -58,23 +59,24 @@ public class changeToGreen : MonoBehaviour
 	{
 		// Loop through the array and revert back all the materials 
 		int z = 0;
-		// listB and listC are indexed by z, the position of the object in listA; listE is indexed
-		// per renderer. All of these must follow the same order as this loop.
-		foreach (GameObject obj in createObjectList.listA) 
+		// colourList and textureList are indexed by z, the position of the object in objectList;
+		// materialArrayList is indexed per renderer. All of these must follow the same order as
+		// this loop.
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
-			Color color = createObjectList.listB[z];
+			Color color = createObjectList.colourList[z];
 			Renderer[] rs = obj.GetComponentsInChildren<Renderer>();
 			foreach (Renderer r in rs)
 			{
 				// List array packed with all materials comes back into place
-				r.materials = createObjectList.listE[indexGreen];
+				r.materials = createObjectList.materialArrayList[indexGreen];
 				// Increment counter 
 				indexGreen++;
 			}
 			
 			// Loop back & assign all materials with the object prefabs during instansiate state
 			m_Renderer = obj.GetComponent<Renderer>();
-			m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[z]);
+			m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[z]);
 			obj.GetComponent<Renderer>().sharedMaterial.color = color;
 
 			z++;	// counter to increment array index

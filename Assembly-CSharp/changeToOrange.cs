@@ -16,7 +16,7 @@ public class changeToOrange : MonoBehaviour
 		// loop using counter 
 		int z = 0;
 		// use foreach which itterates over a list of game objects in the array container 
-		foreach (GameObject obj in createObjectList.listA) 
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			// Orange in RGB is (1, 0.3, 0); white (1, 1, 1) is the neutral tint for parts that
 			// keep their texture colour.
@@ -73,23 +73,23 @@ public class changeToOrange : MonoBehaviour
 	{
 		// Loop through the array and revert back all the materials 
 		int z = 0;
-		foreach (GameObject obj in createObjectList.listA) 
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			//Revert back all the original color
-			Color color = createObjectList.listB[z]; 
+			Color color = createObjectList.colourList[z]; 
 
 			// Loop through all the renderers of the object 
 			Renderer[] rs = obj.GetComponentsInChildren<Renderer>();
 			foreach (Renderer r in rs)
 			{
 				// List array packed with materials comes back into view 
-				r.materials = createObjectList.listE[indexOrange];
+				r.materials = createObjectList.materialArrayList[indexOrange];
 				// Increment counter 
 				indexOrange++;
 			}
 			// Loop back & assign all materials with the object prefabs during instansiate state
 			m_Renderer = obj.GetComponent<Renderer>();
-			m_Renderer.material.SetTexture("_MainTex", createObjectList.listC[z]);
+			m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[z]);
 			obj.GetComponent<Renderer>().sharedMaterial.color = color;
 
 			z++;	// counter to increment array index

@@ -14,7 +14,7 @@ public class changeToYellow : MonoBehaviour
 	public void ChangeColor()
 	{
 		// use foreach which itterates over a list of game objects in the array container 
-		foreach (GameObject obj in createObjectList.listA) 
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			if(obj.tag == ButtonManager.buttonTag)
 			{
@@ -65,7 +65,7 @@ public class changeToYellow : MonoBehaviour
 	public void RevertColorBack()
 	{
 		// loop through every element in the array
-		foreach (GameObject obj in createObjectList.listA) 
+		foreach (GameObject obj in createObjectList.objectList) 
 		{
 			// Get all renderers as an array
 			Renderer[] rs = obj.GetComponentsInChildren<Renderer>();
@@ -73,7 +73,7 @@ public class changeToYellow : MonoBehaviour
 			foreach (Renderer r in rs)
 			{
 				// Return back the array list stored with the materials Ex: Sharbati parts, Leather parts
-				r.materials = createObjectList.listE[indexYellow];
+				r.materials = createObjectList.materialArrayList[indexYellow];
 				// increment counter to traverse
 				indexYellow++;
 			}

@@ -225,12 +225,12 @@ public class ARSceneTests
     public void PartsRegisterTheirColoursTexturesAndMaterials()
     {
         var s = AR();
-        Assert.Equal(Parts, createObjectList.listA.Select(g => g.name));
-        Assert.Equal(Parts.Select(p => R(s, p).sharedMaterial.color), createObjectList.listB);
-        Assert.Equal("PaintTex", createObjectList.listC[0].name);
-        Assert.Null(createObjectList.listC[1]);
-        Assert.Equal(new[] { "Paint (Instance)", "Stripe (Instance)" }, createObjectList.listE[0].Select(m => m.name));
-        Assert.Equal(Parts.Length, createObjectList.listE.Count);
+        Assert.Equal(Parts, createObjectList.objectList.Select(g => g.name));
+        Assert.Equal(Parts.Select(p => R(s, p).sharedMaterial.color), createObjectList.colourList);
+        Assert.Equal("PaintTex", createObjectList.textureList[0].name);
+        Assert.Null(createObjectList.textureList[1]);
+        Assert.Equal(new[] { "Paint (Instance)", "Stripe (Instance)" }, createObjectList.materialArrayList[0].Select(m => m.name));
+        Assert.Equal(Parts.Length, createObjectList.materialArrayList.Count);
     }
 
     [Fact]
@@ -238,7 +238,7 @@ public class ARSceneTests
     {
         var s = AR().Run("track PlaneTarget found", "tap ShowBodyButton", "tap GreenButton", "tap HomeButton", "tap ARButton", "frames 2");
         s.Run("track PlaneTarget found", "tap ShowInteriorMaterialButton", "tap OrangeButton", "tap RevertOrangeButton");
-        Assert.Equal(Parts.Length, createObjectList.listE.Count);
+        Assert.Equal(Parts.Length, createObjectList.materialArrayList.Count);
         Assert.Equal(new[] { "PaintTex", null, "WingTex", "LeatherTex" }, Parts.Take(4).Select(p => R(s, p).sharedMaterial.mainTexture?.name));
         Assert.Equal(new Color(0.4f, 0.2f, 0.1f), R(s, "Seats").sharedMaterial.color);
     }

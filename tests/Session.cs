@@ -23,11 +23,11 @@ public class Session
     /// <summary>Static fields start over, as in a new run of the app.</summary>
     static void FreshApp()
     {
-        createObjectList.listA.Clear();
-        createObjectList.listB.Clear();
-        createObjectList.listC.Clear();
-        createObjectList.listD.Clear();
-        createObjectList.listE.Clear();
+        createObjectList.objectList.Clear();
+        createObjectList.colourList.Clear();
+        createObjectList.textureList.Clear();
+        createObjectList.materialList.Clear();
+        createObjectList.materialArrayList.Clear();
         foreach (var list in new[] { DefaultTrackableEventHandler.iconList, DefaultTrackableEventHandler.locationList, TrackablePlane.iconList, TrackablePlane.locationList })
             list.Clear();
         DefaultTrackableEventHandler.indexIcon = DefaultTrackableEventHandler.indexLocation = TrackablePlane.indexIcon = TrackablePlane.indexLocation = 0;
