@@ -280,8 +280,8 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
             {
                 // objectList, colourList and textureList are read by the same index i. colourList
                 // and textureList need at least as many entries as objectList.
-                Color thisObj = createObjectList.colourList[i];
-                Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
+                Color objectColour = createObjectList.colourList[i];
+                Renderer[] renderers = item.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
@@ -298,7 +298,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
 
                 // This sets the colour on the shared material, so it changes every renderer that
                 // uses that material, not just this item.
-                item.GetComponent<Renderer>().sharedMaterial.color = thisObj;
+                item.GetComponent<Renderer>().sharedMaterial.color = objectColour;
 
                 i++;
             }
@@ -314,8 +314,8 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
             int j = 0;
             foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
-                Color thisObj = createObjectList.colourList[j];
-                Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
+                Color objectColour = createObjectList.colourList[j];
+                Renderer[] renderers = item.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
@@ -327,7 +327,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
 
                 m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[j]);
 
-                item.GetComponent<Renderer>().sharedMaterial.color = thisObj;
+                item.GetComponent<Renderer>().sharedMaterial.color = objectColour;
 
                 j++;
             }
@@ -340,7 +340,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
         {
             foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
-                Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
+                Renderer[] renderers = item.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {
@@ -357,7 +357,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour, ITrackableEventHandle
         {
             foreach (var item in createObjectList.objectList) // Loop through obj list.
             {
-                Renderer[] renderers = (item).GetComponentsInChildren<Renderer>();
+                Renderer[] renderers = item.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rend in renderers)
                 {

@@ -312,11 +312,11 @@ public class EasyContactForm : MonoBehaviour
             {
                 // Flags are looked up in a Resources folder under the lower-case two-letter code,
                 // e.g. "DE" loads "CountryFlags/de".
-                Texture2D f = Resources.Load("CountryFlags/"+c.code.ToLower () ) as Texture2D;
-                if(f!=null)
+                Texture2D flag = Resources.Load("CountryFlags/"+c.code.ToLower () ) as Texture2D;
+                if(flag!=null)
                 {
                     // The sprite covers the whole texture with its pivot in the centre.
-                    Sprite sprite = Sprite.Create(f, new Rect(0, 0,f.width, f.height), new Vector2(0.5f, 0.5f));
+                    Sprite sprite = Sprite.Create(flag, new Rect(0, 0,flag.width, flag.height), new Vector2(0.5f, 0.5f));
                     CountryDropdown.options.Add(new Dropdown.OptionData(c.name,sprite));
                 }
 
@@ -481,12 +481,12 @@ public class EasyContactForm : MonoBehaviour
                         break;
 
                     case FormItem.SpecialValidation.eMail:
-                        string s = f.FormField.GetComponent<InputField>().text;
+                        string email = f.FormField.GetComponent<InputField>().text;
                         if (f.IsRequired)
                         {
                             // A light check only: any text containing both "@" and "." passes, in
                             // any order, e.g. "a.b@c".
-                            if (s.Length == 0 || s.Contains("@") == false || s.Contains(".") == false)
+                            if (email.Length == 0 || email.Contains("@") == false || email.Contains(".") == false)
                             {
                                 MarkFormItemAsInvalid(f);
                                 worksOut = false;
@@ -496,10 +496,10 @@ public class EasyContactForm : MonoBehaviour
                         break;
 
                     case FormItem.SpecialValidation.Name:
-                        string ss = f.FormField.GetComponent<InputField>().text;
+                        string name = f.FormField.GetComponent<InputField>().text;
                         if (f.IsRequired)
                         {
-                            if (ss.Length == 0 )
+                            if (name.Length == 0 )
                             {
                                 MarkFormItemAsInvalid(f);
                                 worksOut = false;
@@ -509,10 +509,10 @@ public class EasyContactForm : MonoBehaviour
                         break;
 
                     case FormItem.SpecialValidation.Message:
-                        string m = f.FormField.GetComponent<InputField>().text;
+                        string message = f.FormField.GetComponent<InputField>().text;
                         if (f.IsRequired)
                         {
-                            if (m.Length == 0)
+                            if (message.Length == 0)
                             {
                                 MarkFormItemAsInvalid(f);
                                 worksOut = false;
@@ -522,12 +522,12 @@ public class EasyContactForm : MonoBehaviour
                         break;
 
                     case FormItem.SpecialValidation.Address:
-                        string sss = f.FormField.GetComponent<InputField>().text;
+                        string address = f.FormField.GetComponent<InputField>().text;
                         if (f.IsRequired)
                         {
                             // The street line must contain at least one digit, taken as the house
                             // number; "Main Street" fails and "Main Street 5" passes.
-                            if (sss.Length == 0 || ContainsStringANumber(sss) == false )
+                            if (address.Length == 0 || ContainsStringANumber(address) == false )
                             {
                                 MarkFormItemAsInvalid(f);
                                 worksOut = false;
@@ -707,7 +707,7 @@ public class EasyContactForm : MonoBehaviour
 
         client.Port = SMTP_Port;
         // SMTP_User and SMTP_Password are sent as plain credentials to SMTP_Server.
-        client.Credentials = new NetworkCredential(SMTP_User, SMTP_Password ) as ICredentialsByHost;
+        client.Credentials = new NetworkCredential(SMTP_User, SMTP_Password );
 
         client.EnableSsl = SMTP_UseSSL;
 

@@ -32,7 +32,7 @@ public class MessageBox : MonoBehaviour
         Destroy(gameObject);
     }
 
-    private void Setup(string title, string body, bool dismissable = true, Action closeButton = null)
+    private void Setup(string title, string body, bool dismissable = true, Action dismissAction = null)
     {
         textComponents = GetComponentsInChildren<Text>();
         // With fewer than two Text children, the prefab's text is left unchanged.
@@ -43,9 +43,9 @@ public class MessageBox : MonoBehaviour
         }
 
         // Without an action, the button press only destroys the box.
-        if (closeButton != null)
+        if (dismissAction != null)
         {
-            m_DelegateMessageBoxAction = new DelegateMessageBoxButtonAction(closeButton.Invoke);
+            m_DelegateMessageBoxAction = new DelegateMessageBoxButtonAction(dismissAction.Invoke);
         }
 
         Button tempButton = GetComponentInChildren<Button>();

@@ -88,13 +88,13 @@ public class Refresh : MonoBehaviour
 
             // objectList, colourList and textureList are read with the same index x, so colourList
             // and textureList need at least as many entries as objectList.
-            foreach (GameObject colourObjects in createObjectList.objectList)
+            foreach (GameObject obj in createObjectList.objectList)
             {
 
-                Color colourObject = createObjectList.colourList[x];
+                Color objectColour = createObjectList.colourList[x];
 
 
-                Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
+                Renderer[] allRenderer = obj.GetComponentsInChildren<Renderer>();
 
                 // indexOrange walks materialArrayList across all child renderers of all objects in
                 // order, so materialArrayList must hold one material array per renderer, in
@@ -105,12 +105,12 @@ public class Refresh : MonoBehaviour
                     changeToOrange.indexOrange++;
                 }
 
-                m_Renderer = colourObjects.GetComponent<Renderer>();
+                m_Renderer = obj.GetComponent<Renderer>();
                 // Setting the texture through material works on this renderer's own material,
                 // while the colour goes through sharedMaterial, which every renderer sharing that
                 // material will show.
                 m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[x]);
-                colourObjects.GetComponent<Renderer>().sharedMaterial.color = colourObject;
+                obj.GetComponent<Renderer>().sharedMaterial.color = objectColour;
                 x++;
 
             }
@@ -124,13 +124,13 @@ public class Refresh : MonoBehaviour
         {
             int x = 0;
 
-            foreach (GameObject colourObjects in createObjectList.objectList)
+            foreach (GameObject obj in createObjectList.objectList)
             {
 
-                Color colourObject = createObjectList.colourList[x];
+                Color objectColour = createObjectList.colourList[x];
 
 
-                Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
+                Renderer[] allRenderer = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rendr in allRenderer)
                 {
@@ -138,9 +138,9 @@ public class Refresh : MonoBehaviour
                     changeToGreen.indexGreen++;
                 }
 
-                m_Renderer = colourObjects.GetComponent<Renderer>();
+                m_Renderer = obj.GetComponent<Renderer>();
                 m_Renderer.material.SetTexture("_MainTex", createObjectList.textureList[x]);
-                colourObjects.GetComponent<Renderer>().sharedMaterial.color = colourObject;
+                obj.GetComponent<Renderer>().sharedMaterial.color = objectColour;
                 x++;
 
             }
@@ -152,9 +152,9 @@ public class Refresh : MonoBehaviour
         {
             // Yellow and the mixed colour only restore material arrays; texture and base colour
             // are left as they are.
-            foreach (GameObject colourObjects in createObjectList.objectList)
+            foreach (GameObject obj in createObjectList.objectList)
             {
-                Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
+                Renderer[] allRenderer = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rendr in allRenderer)
                 {
@@ -169,10 +169,10 @@ public class Refresh : MonoBehaviour
      else   if (ChangeToMixColourOrangeGreen.orangeAndGreenColourChanged)
         {
            
-            foreach (GameObject colourObjects in createObjectList.objectList)
+            foreach (GameObject obj in createObjectList.objectList)
             {             
 
-                Renderer[] allRenderer = colourObjects.GetComponentsInChildren<Renderer>();
+                Renderer[] allRenderer = obj.GetComponentsInChildren<Renderer>();
 
                 foreach (Renderer rendr in allRenderer)
                 {
