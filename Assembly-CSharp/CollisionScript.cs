@@ -109,9 +109,9 @@ public class CollisionScript : MonoBehaviour
          if(DefaultTrackableEventHandler.indexLocation < m_Num_Location) {
             DefaultTrackableEventHandler.indexLocation =  DefaultTrackableEventHandler.indexLocation + 1;
         } else {
-            // Always resolves to 0: with m_Start_Point 5 and m_Num_Location 15, slots run 5 to 15
-            // first, then 0 to 15 on each later cycle.
-            DefaultTrackableEventHandler.indexLocation =  m_Start_Point - m_Start_Point;
+            // With m_Start_Point 5 and m_Num_Location 15, slots run 5 to 15 first, then 0 to 15 on
+            // each later cycle.
+            DefaultTrackableEventHandler.indexLocation =  0;
         }
 
     }

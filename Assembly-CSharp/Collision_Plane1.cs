@@ -111,9 +111,9 @@ public class Collision_Plane1 : MonoBehaviour
          if(DefaultTrackableEventHandler.indexLocation < m_Num_Location) {
             DefaultTrackableEventHandler.indexLocation =  DefaultTrackableEventHandler.indexLocation + 1;
         } else {
-            // m_Start_Point minus itself is always 0. With start 3 and m_Num_Location 15, the
-            // first pass covers slots 3 to 15 and every later pass covers 0 to 15.
-            DefaultTrackableEventHandler.indexLocation =  m_Start_Point - m_Start_Point;
+            // With start 3 and m_Num_Location 15, the first pass covers slots 3 to 15 and every
+            // later pass covers 0 to 15.
+            DefaultTrackableEventHandler.indexLocation =  0;
         }
 
     }

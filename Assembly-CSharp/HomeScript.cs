@@ -3,9 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class HomeScript : MonoBehaviour {
 
-
-	public HomeScript () {}
-
 	public void LoadMenuScene()
 	{
 		// Scene names must match entries in the build settings, or loading fails at runtime.

@@ -456,7 +456,7 @@ public class TrackablePlane : MonoBehaviour,
 
                 foreach (Renderer renderer in renderers)
                 {
-                    renderer.materials                      = createObjectList.materialArrayList[changeToYellow.indexYellow]; ;
+                    renderer.materials                      = createObjectList.materialArrayList[changeToYellow.indexYellow];
                     changeToYellow.indexYellow++;
                 }
             }
@@ -472,7 +472,7 @@ public class TrackablePlane : MonoBehaviour,
 
                 foreach (Renderer renderer in renderers)
                 {
-                    renderer.materials                      = createObjectList.materialArrayList[ChangeToMixColourOrangeGreen.indexMixed]; ;
+                    renderer.materials                      = createObjectList.materialArrayList[ChangeToMixColourOrangeGreen.indexMixed];
                     ChangeToMixColourOrangeGreen.indexMixed++;
                 }
             }

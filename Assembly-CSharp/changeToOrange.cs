@@ -13,8 +13,6 @@ public class changeToOrange : MonoBehaviour
 
 	public void ChangeColor()
 	{
-		// loop using counter 
-		int z = 0;
 		// use foreach which itterates over a list of game objects in the array container 
 		foreach (GameObject obj in createObjectList.objectList) 
 		{
@@ -62,9 +60,6 @@ public class changeToOrange : MonoBehaviour
 					r.materials = materials;
 				}
 			}
-
-			// z is counted here but not read in ChangeColor.
-			z++; // traverse array through the index 
 		}
 		orangeColourChanged = true;
 	}
