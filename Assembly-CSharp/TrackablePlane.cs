@@ -135,7 +135,7 @@ public class TrackablePlane : MonoBehaviour,
     private Touch touch0;
 
     private Vector2 startPos,
-                    newWheelPos;
+                    clampedDelta;
 
     /// <summary>
     /// Static lists and indices, shared by every instance and reachable from other classes without
@@ -606,17 +606,17 @@ public class TrackablePlane : MonoBehaviour,
                     // Clamps the vertical step to between -2.25 and 2.25, so the wheel turns at
                     // most 2.25 degrees per frame.
                     if (touch0.deltaPosition.y > 2.25f) {
-                        newWheelPos         = touch0.deltaPosition;
-                        newWheelPos.y       = 2.25f;
-                        touch0.deltaPosition       = newWheelPos;
+                        clampedDelta        = touch0.deltaPosition;
+                        clampedDelta.y      = 2.25f;
+                        touch0.deltaPosition       = clampedDelta;
                     }
                     else
                     {
                         if (touch0.deltaPosition.y < -2.25f)
                         {
-                            newWheelPos         = touch0.deltaPosition;
-                            newWheelPos.y       = -2.25f;
-                            touch0.deltaPosition       = newWheelPos;
+                            clampedDelta        = touch0.deltaPosition;
+                            clampedDelta.y      = -2.25f;
+                            touch0.deltaPosition       = clampedDelta;
                         }
                     }
 
